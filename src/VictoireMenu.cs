@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class VictoireMenu : MonoBehaviour
+{
+    /// <summary>
+    /// Build index loaded by BackMenu, the same one settingGames loads.
+    /// </summary>
+    private const int sceneIndex = 1;
+
+    public void BackMenu()
+    {
+        Scene currentScene = SceneManager.GetActiveScene();
+        SceneManager.LoadScene(sceneIndex);
+    }
+
+    public void QuitGame()
+    {
+        Application.Quit();
+
+    }
+}
