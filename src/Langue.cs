@@ -53,6 +53,9 @@ public class Langue : MonoBehaviour
             case langage.Anglais:
                 TextUI.text = Anglais;
                 break;
+            case langage.Lingala:
+                TextUI.text = Lingala;
+                break;
             // Any language without its own case shows the French text.
             default:
                 TextUI.text = Francais;

@@ -53,7 +53,7 @@ public class ShootingPoint : MonoBehaviour
             ammoSlot.ReduceCurrentAmmo(ammoType);
             shootingSource.Play();
         }
-        else if (ammoType <= 0)
+        else if (ammoSlot.GetCurrentAmmo(ammoType) <= 0)
         {
             shootingSource.Stop();
             NoAmmoSource.Play();
