@@ -95,7 +95,7 @@ static class Program
         enemyAI.eyes = Place("Eyes", 0f, 12f, parent: enemy.transform);
         GameObject key2 = Host.Prefab("Key2");
         key2.tag = "Key2";
-        Fill(key2.AddComponent<SphereCollider>(), "radius", 0.5f, "isTrigger", true);
+        key2.AddComponent<SphereCollider>().isTrigger = true;
         Fill(enemy.AddComponent<EnemyHealth>(), "itemPrefab", key2);
         GameObject ammoBox = Place("Ammo box", -5f, 0f, 0.5f, trigger: true);
         Fill(ammoBox.AddComponent<AmmoPickup>(), "ammoPickSource", ammoBox.AddComponent<AudioSource>());
@@ -148,12 +148,12 @@ static class Program
             held.Except(keys).ToList().ForEach(Host.Release);
             keys.ForEach(Host.Press);
             held = keys;
+            foreach (KeyValuePair<string, float> move in mouse)
+            {
+                Host.SetAxis(move.Key, move.Value);
+            }
             for (int frame = 0; frame < Math.Round(seconds / FrameLength) && !Host.quit && SceneManager.GetActiveScene().buildIndex == 3; frame++)
             {
-                foreach (KeyValuePair<string, float> move in mouse.Where(move => frame == 0))
-                {
-                    Host.SetAxis(move.Key, move.Value);
-                }
                 Host.Frame(FrameLength);
             }
             Console.WriteLine($"scene {SceneManager.GetActiveScene().name} | position {player.transform.position} | health {healthFill.fillAmount:F2} | ammo {ammoText.text} | keys {keyText.text} | {(pausePanel.activeSelf ? "paused" : "playing")}");
