@@ -24,10 +24,10 @@ public class Movement : MonoBehaviour
             movementSource.Stop();
         }
         // isMoving is only set by the z and s keys, so Shift boosts speed only after one of them
-        // was pressed, and always along forward.
+        // was pressed, along the Vertical axis.
         if(Input.GetKey(KeyCode.LeftShift)&&isMoving == true)
         {
-           transform.position = transform.position + transform.forward * Time.deltaTime * run;
+           transform.position = transform.position + transform.forward * Input.GetAxis("Vertical") * Time.deltaTime * run;
         }
     }
 

@@ -53,6 +53,10 @@ public class PlayerTests : SceneTest
         Assert.Equal(-2.5f, player.transform.position.x, 3);
         Assert.Equal(25f, player.transform.position.z, 3);
         Host.Release(KeyCode.Q);
+        Host.Press(KeyCode.S);
+        Frames(2);
+        Assert.Equal(15f, player.transform.position.z, 3);
+        Host.Release(KeyCode.S);
         Host.Release(KeyCode.LeftShift);
     }
 
