@@ -21,6 +21,7 @@ public class PPFinishLevel : MonoBehaviour
     void ShowPopup()
     {
         popupPanel.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(HidePopupAfterSeconds(2f));
     }
 

@@ -194,6 +194,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+
+        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public sealed class Coroutine
