@@ -28,10 +28,10 @@ public class MouseLookAround : MonoBehaviour
       rotation.y += Input.GetAxis("Mouse X");
       rotation.x += -Input.GetAxis("Mouse Y");
 
-      // Applied before the clamp, so the limits act in units scaled by sensibility: ±5 at 3 gives
-      // ±15 degrees.
-      transform.eulerAngles = rotation * sensibility;
+      // Clamped before it is applied, so the limits act in units scaled by sensibility: ±5 at 3
+      // gives ±15 degrees.
       rotation.x = Mathf.Clamp(rotation.x, lookDownMax, lookUpMax);
+      transform.eulerAngles = rotation * sensibility;
     }
     else
     {
