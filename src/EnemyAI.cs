@@ -72,7 +72,7 @@ public class EnemyAI : MonoBehaviour
     isShooting = true;
 
     // Spawned with the eyes' rotation, so forward is where the eyes point.
-    GameObject bullet = Instantiate(enemyBullet, eyes.gameObject.transform.position, eyes.gameObject.transform.rotation);
+    GameObject bullet = Instantiate(enemyBullet, eyes.transform.position, eyes.transform.rotation);
 
     Rigidbody rb = bullet.GetComponent<Rigidbody>();
 

@@ -10,7 +10,6 @@ public class MortMenu : MonoBehaviour
 
     public void RestartGame()
     {
-        Scene currentScene = SceneManager.GetActiveScene();
         SceneManager.LoadScene(sceneIndex);
     }
 

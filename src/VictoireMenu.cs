@@ -10,7 +10,6 @@ public class VictoireMenu : MonoBehaviour
 
     public void BackMenu()
     {
-        Scene currentScene = SceneManager.GetActiveScene();
         SceneManager.LoadScene(sceneIndex);
     }
 

@@ -121,7 +121,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         internal bool activeInHierarchy => active && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 
