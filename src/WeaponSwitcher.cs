@@ -37,7 +37,7 @@ public class WeaponSwitcher : MonoBehaviour
     void Update()
     {
         int previousWeapon = currentWeapon;
-        ProcressKeyInput();
+        ProcessKeyInput();
         // Children are only re-toggled when the index changed this frame.
         if(previousWeapon != currentWeapon)
         {
@@ -45,7 +45,7 @@ public class WeaponSwitcher : MonoBehaviour
         }
     }
 
-    private void ProcressKeyInput()
+    private void ProcessKeyInput()
     {
         if(Input.GetKeyDown(KeyCode.Alpha1))
         {  
